@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using DRAVONOR.PCAutoSave.Util;
+
+namespace DRAVONOR.PCAutoSave.Communicator
+{
+	/// <summary>
+	/// マネージャ通知情報クラス
+	/// </summary>
+	/// <remarks></remarks>
+	public partial class CManagerMessanger : IDisposable
+	{
+		//アイコン情報リスト
+		private static List<CPopupData> m_PopupDataList = null;
+
+		//アイコン
+		private static NotifyIcon             m_MainFormNotifyIcon = null;
+		//ポップアップ管理タイマー
+		private static System.Timers.Timer    m_PopupShowTimer = null;
+
+		private static Dictionary<uint,string> m_FmtDict         = null;
+
+		public static void AppendPopupInfo(int timeout, string caption, string message, ToolTipIcon icon)
+		{
+			m_PopupDataList.Add(new CPopupData(timeout, caption, message, icon));
+		}
+
+		public static void OnPopupShowTimer(object sender, System.Timers.ElapsedEventArgs e)
+		{
+			CPopupData data = null;
+			try
+			{
+				// The count is taken once. Notices added while DoEvents runs are neither shown nor
+				// removed this tick; they wait for the next one.
+				int cnt = m_PopupDataList.Count;
+				// When this is false, the queue is kept for a later tick.
+				if (Module1.sr() && (cnt > 0))
+				{
+					for (int i = 0; i < cnt; i += 1 )
+					{
+						data = m_PopupDataList[i];
+						m_MainFormNotifyIcon.ShowBalloonTip(data.m_timeout, data.m_caption, data.m_message, data.m_icon);
+						Application.DoEvents();
+					}
+					if(cnt > 0)
+					{
+						// Removes only the notices shown above. If a balloon call throws, nothing
+						// is removed and the whole batch is shown again.
+						m_PopupDataList.RemoveRange(0, cnt);
+					}
+				}
+			}
+			catch
+			{
+			}
+			finally
+			{
+				// Restarted on every path, including exceptions, so the queue keeps being polled.
+				m_PopupShowTimer.Start();
+			}
+
+		}
+
+		/// <summary>
+		/// コアサーバを開始
+		/// </summary>
+		/// <remarks></remarks>
+		public unsafe void OrderServiceStart()
+		{
+            Module1.so(Module1.pMngMessanger);
+        }
+
+		/// <summary>
+		/// コアサーバを終了
+		/// </summary>
+		/// <remarks></remarks>
+		public unsafe void OrderServiceStop()
+		{
+            Module1.sp(Module1.pMngMessanger);
+        }
+
+		/// <summary>
+		/// コアサーバの状態取得
+		/// </summary>
+		/// <remarks></remarks>
+		public unsafe uint QueryServiceStatus()
+		{
+			Module1.lh = false;
+			// 5 is returned unless lg changes during the waits below.
+			Module1.lg = 5;
+
+            #region NotifySSのリターンがfalseの場合30秒待ち
+            // Up to 60 tries 500 ms apart, about 30 seconds, then the check below runs once more.
+            int iSleepLimit = 0;
+        	while (!(Module1.ss((CNotifyMessanger*) Module1.pMngMessanger)))
+			{
+				Application.DoEvents();
+            	Module1.Sleep(500);
+				if (++iSleepLimit >= 60)
+				{ 
+                   break;
+                }
+			}
+			#endregion
+			
+			if (Module1.ss((CNotifyMessanger*) Module1.pMngMessanger))
+			{
+				#region 10ミリ秒 x 500回
+                // Waits at most 500 x 10 ms = 5 seconds for lh, pumping messages meanwhile.
+                int i = 0;
+				Module1.sq(Module1.pMngMessanger);
+				do
+				{
+					Application.DoEvents();
+                    Module1.Sleep(10);//10ミリ秒WAIT
+
+                    if (Module1.lh == true)//callback-getStatusComplete後に処理の継続
+                    {
+                        break;
+                    }
+                    i++;
+				} while (i < 500);
+				#endregion
+			}
+			return Module1.lg;
+		}
+
+		/// <summary>
+		/// ポップアップメッセージのフォーマット文の取得
+		/// </summary>
+		/// <param name="NotifyID"></param>
+		/// <returns></returns>
+		/// <remarks></remarks>
+		public static string GetPopupMsgFormat(uint NotifyID)
+		{
+			string fmt = "";
+			try
+			{
+				// A missing key throws and is logged below. "" is returned in that case.
+				fmt = m_FmtDict[NotifyID];
+				if (fmt == null)
+				{
+					CLogWriter.DebugPrint("[Warnig] Not found NotifyID(0x{0,8:X})", NotifyID);
+					return "";
+				}
+			}
+			catch (Exception ex)
+			{
+				CLogWriter.DebugPrint("[Error] Not found NotifyID(0x{0,8:X})\nMessage : {1}", NotifyID, ex.Message);
+			}
+
+			return fmt;
+		}
+
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+                tg();
+            }
+		}
+
+		public void Dispose()
+		{
+			Dispose( true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}
