@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace DRAVONOR.PCAutoSave
 {
@@ -341,6 +342,46 @@ namespace DRAVONOR.PCAutoSave
                 return m_History[(int)index];
             }
             return null;
+        }
+
+        /// <summary>
+        /// ファイル末尾から指定数の履歴を読み込みます(新しい順)
+        /// </summary>
+        /// <param name="count">読み込む数</param>
+        /// <returns>成否(ファイルが無い場合はfalse)</returns>
+        public unsafe
+        bool RewindLoad(uint count)
+        {
+            Reset();
+            try
+            {
+                using (FileStream stream = new FileStream(m_FileFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    int size = sizeof(tagIMPORT_RECORD);
+                    long total = stream.Length / size;
+                    long first = Math.Max(0, total - count);
+                    byte[] data = new byte[(total - first) * size];
+                    stream.Seek(first * size, SeekOrigin.Begin);
+                    int read = 0;
+                    while (read < data.Length)
+                    {
+                        read += stream.Read(data, read, data.Length - read);
+                    }
+                    fixed (byte* p = data)
+                    {
+                        for (long i = total - 1; i >= first; i--)
+                        {
+                            m_History.Add(new CImportRecord(m_FileFullPath, (uint)(i * size),
+                                (tagIMPORT_RECORD*)(p + (i - first) * size)));
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return true;
         }
 
         /// <summary>

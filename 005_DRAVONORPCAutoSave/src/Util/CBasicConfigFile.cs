@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace DRAVONOR.PCAutoSave.Util
 {
@@ -45,6 +46,56 @@ namespace DRAVONOR.PCAutoSave.Util
             {
                 m_dicValues.Add(Key, Val);
             }
+        }
+
+        /// <summary>
+        /// 設定ファイルを読み込みます
+        /// </summary>
+        /// <returns>成否</returns>
+        /// <remarks>Key=Value の行を既定値の上に読み込む</remarks>
+        public virtual
+        bool Load()
+        {
+            try
+            {
+                foreach (string line in File.ReadAllLines(m_RootPath + "\\" + m_FileName))
+                {
+                    int pos = line.IndexOf('=');
+                    if (pos > 0)
+                    {
+                        Set(line.Substring(0, pos).Trim(), line.Substring(pos + 1).Trim());
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 設定ファイルを保存します
+        /// </summary>
+        /// <returns>成否</returns>
+        public
+        bool Save()
+        {
+            try
+            {
+                using (StreamWriter writer = new StreamWriter(m_RootPath + "\\" + m_FileName, false))
+                {
+                    foreach (KeyValuePair<string, string> pair in m_dicValues)
+                    {
+                        writer.WriteLine("{0}={1}", pair.Key, pair.Value);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return true;
         }
 
         /// <summary>

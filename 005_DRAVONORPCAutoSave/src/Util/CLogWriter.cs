@@ -81,7 +81,7 @@ namespace DRAVONOR.PCAutoSave.Util
                 m_ThisObj.m_FullPath += ".txt";
 
 
-                Print(LOGLEVEL.logINFO, "LogStart ================================================\n{0}", m_ThisObj.m_FullPath);
+                Print(LOGLEVEL.INFORMATION, "LogStart ================================================\n{0}", m_ThisObj.m_FullPath);
             }
         }
 
@@ -94,7 +94,7 @@ namespace DRAVONOR.PCAutoSave.Util
             if (m_ThisObj != null)
             {
                 // Written before the flag is cleared, because Print needs it set.
-                Print(LOGLEVEL.logINFO, "================================================== LogEnd");
+                Print(LOGLEVEL.INFORMATION, "================================================== LogEnd");
 
                 m_ThisObj.m_bStarted = false;
             }
@@ -131,7 +131,7 @@ namespace DRAVONOR.PCAutoSave.Util
 		/// <remarks></remarks>
 		public static void DebugPrint(string format, params object[] @params)
 		{
-			Print(LOGLEVEL.logDEBUG, format, @params);
+			Print(LOGLEVEL.DEBUG, format, @params);
 		}
 
 
@@ -182,4 +182,15 @@ namespace DRAVONOR.PCAutoSave.Util
             GC.SuppressFinalize(this);
         }
     }
+
+	/// <summary>
+	/// ログレベル。CLogWriter は lv >= 設定レベル の行だけを書く
+	/// </summary>
+	public enum LOGLEVEL
+	{
+		DEBUG,
+		INFORMATION,
+		WARNING,
+		ERROR
+	}
 }
