@@ -12,6 +12,11 @@ for file in "$here"/005_DRAVONORPCAutoSave/Config/*.config; do
     [ -e "$root/Config/$(basename "$file")" ] || cp "$file" "$root/Config/"
 done
 export PATH="$here/stubs:$PATH"
+# Without a default browser in Mono's registry, the browser stand-in is registered as the http handler.
+handler=/etc/mono/registry/ClassesRoot/http/shell/open/command
+if [ ! -e "$handler/values.xml" ] && mkdir -p "$handler" 2>/dev/null; then
+    printf '<values>\n<value name=""\ntype="string">"%s" %%1</value>\n</values>\n' "$here/stubs/xdg-open" > "$handler/values.xml"
+fi
 program="$1"
 shift
 exec mono "$here/bin/$program.exe" "$@"

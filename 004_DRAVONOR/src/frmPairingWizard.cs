@@ -640,6 +640,8 @@ namespace DRAVONOR
             controlFFWB.StopDiscover();
 
             this.Hide();
+            // Mono ignores Close on a disabled form, so the form is enabled again first.
+            this.Enabled = true;
             this.Close();
 
             Cursor.Current = oldcur;
@@ -712,6 +714,8 @@ namespace DRAVONOR
                 controlFFWB.StopDiscover();
             }
             this.Hide();
+            // Mono ignores Close on a disabled form, so the form is enabled again first.
+            this.Enabled = true;
             this.Close();
 
             Cursor.Current = oldcur;
