@@ -16,6 +16,13 @@ namespace DRAVONOR.Tests
             return folder;
         }
 
+        /// <summary>A string of the programs' shared DRAVONOR.Properties.Resources.</summary>
+        public static string Resource(string name)
+        {
+            return new System.Resources.ResourceManager("DRAVONOR.Properties.Resources",
+                System.Reflection.Assembly.Load("PairingWizard")).GetString(name);
+        }
+
         /// <summary>Appends one finished import to a history file, as the service does.</summary>
         public static unsafe void AppendRecord(string file, string camera, uint copied, DateTime stop)
         {
