@@ -128,7 +128,8 @@ namespace DRAVONOR.Tests
             string file = Path.Combine(TestData.NewFolder(), "ImportHistory.dat");
             for (uint i = 1; i <= 3; i++)
             {
-                TestData.AppendRecord(file, "Cam" + i, i, new DateTime(2026, 1, (int)i, 10, 30, 0));
+                ManagerService.Program.AppendRecord(file, "Cam" + i, new CMacAddress("0A-1B-2C-3D-4E-0" + i), "/data", 5, i, 0,
+                    "alice", new DateTime(2026, 1, (int)i, 10, 30, 0));
             }
 
             CImportHistory history = new CImportHistory(file, 2);
