@@ -5,6 +5,8 @@
 set -e
 here="$(cd "$(dirname "$0")" && pwd)"
 export MONO_IOMAP=all
+# A program started by a backslash path gets its folder wrong under Mono; its assemblies are found here.
+export MONO_PATH="$here/bin"
 export ALLUSERSPROFILE="${ALLUSERSPROFILE:-$HOME/ProgramData}"
 root="$ALLUSERSPROFILE/Application Data/DRAVONOR/PCAutoSave"
 mkdir -p "$root/Config" "$root/Table" "$root/Log"

@@ -53,6 +53,9 @@ namespace DRAVONOR
             m_FileDir = filedir;
             m_PairList = new CCameraPairInfoList(100000u, m_FileDir);
             InitializeComponent();
+            // The handle is made before the pairings are loaded, so that the status thread the
+            // first selection starts hands its results to this thread through Invoke.
+            CreateHandle();
             // フォームサイズの変更
             Width = 512;
             Height = 384;

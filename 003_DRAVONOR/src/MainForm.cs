@@ -251,9 +251,16 @@ namespace DRAVONOR
             MethodInfo mi = typeof( NotifyIcon ).GetMethod( "ShowContextMenu",
                 BindingFlags.Instance | BindingFlags.NonPublic );
             // The non-public NotifyIcon.ShowContextMenu places the menu as a right-click would,
-            // for any mouse button. If the framework lacks it, GetMethod returns null and this
-            // line throws.
-            mi.Invoke( this.NotifyIcon, null );
+            // for any mouse button. Where the framework lacks it (Mono), GetMethod returns null
+            // and the menu is opened at the cursor instead.
+            if ( mi != null )
+            {
+                mi.Invoke( this.NotifyIcon, null );
+            }
+            else
+            {
+                this.TrayContextMenu.Show( Control.MousePosition );
+            }
 
             // Cleared again so NotifyIcon's own right-button handling finds no menu and does not
             // open it a second time.
@@ -451,6 +458,14 @@ namespace DRAVONOR
             }
             catch ( Exception )
             {
+                // Mono no longer hands a URL to the desktop's xdg-open itself, so it is asked directly.
+                try
+                {
+                    System.Diagnostics.Process.Start( "xdg-open", m_mainConfig.WebHelpURL() );
+                }
+                catch ( Exception )
+                {
+                }
             }
         }
 

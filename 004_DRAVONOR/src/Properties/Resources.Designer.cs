@@ -306,5 +306,200 @@ namespace DRAVONOR.Properties {
                 return ResourceManager.GetString("WarnSelectLocalFoler", resourceCulture);
             }
         }
+    
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ChangeSetting {
+            get {
+                object obj = ResourceManager.GetObject("ChangeSetting", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap EasySetting {
+            get {
+                object obj = ResourceManager.GetObject("EasySetting", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap Help {
+            get {
+                object obj = ResourceManager.GetObject("Help", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap History {
+            get {
+                object obj = ResourceManager.GetObject("History", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap OpenSaveFolder {
+            get {
+                object obj = ResourceManager.GetObject("OpenSaveFolder", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {1:00}/{2:00}/{0} {3:00}:{4:00}.
+        /// </summary>
+        internal static string DateFormat_EN {
+            get {
+                return ResourceManager.GetString("DateFormat_EN", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {2:00}/{1:00}/{0} {3:00}:{4:00}.
+        /// </summary>
+        internal static string DateFormat_FR {
+            get {
+                return ResourceManager.GetString("DateFormat_FR", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to yyyy/MM/dd HH:mm.
+        /// </summary>
+        internal static string DateFormat_JP {
+            get {
+                return ResourceManager.GetString("DateFormat_JP", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to yyyy-MM-dd HH:mm.
+        /// </summary>
+        internal static string DateFormat_KO {
+            get {
+                return ResourceManager.GetString("DateFormat_KO", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {1:00}/{2:00}/{0} {3:00}:{4:00}  {7}  {10}\r\n{6} of {5} pictures saved to {9} ({8} in the camera).
+        /// </summary>
+        internal static string FmtAutoSaveRecord {
+            get {
+                return ResourceManager.GetString("FmtAutoSaveRecord", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: saving was cancelled, {1} of {2} pictures saved..
+        /// </summary>
+        internal static string FmtFileSendCanceled {
+            get {
+                return ResourceManager.GetString("FmtFileSendCanceled", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: {1} pictures sent..
+        /// </summary>
+        internal static string FmtFileSendComplete {
+            get {
+                return ResourceManager.GetString("FmtFileSendComplete", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: a picture could not be saved..
+        /// </summary>
+        internal static string FmtFileSendError {
+            get {
+                return ResourceManager.GetString("FmtFileSendError", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: sending pictures, {1} of {2}..
+        /// </summary>
+        internal static string FmtFileSending {
+            get {
+                return ResourceManager.GetString("FmtFileSending", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0}\r\nFiles: {1}  Folders: {2}  Size: {3:0.#} {4}.
+        /// </summary>
+        internal static string FmtFolderStatus {
+            get {
+                return ResourceManager.GetString("FmtFolderStatus", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: an error occurred while saving pictures..
+        /// </summary>
+        internal static string FmtGenericSendError {
+            get {
+                return ResourceManager.GetString("FmtGenericSendError", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: saving pictures, {1} of {2}..
+        /// </summary>
+        internal static string FmtPickingUp {
+            get {
+                return ResourceManager.GetString("FmtPickingUp", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: saving pictures started..
+        /// </summary>
+        internal static string FmtPickupBegin {
+            get {
+                return ResourceManager.GetString("FmtPickupBegin", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: {1} of {2} pictures saved to {3}..
+        /// </summary>
+        internal static string FmtPickupComplete {
+            get {
+                return ResourceManager.GetString("FmtPickupComplete", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: the pictures to save could not be found..
+        /// </summary>
+        internal static string FmtTargetSearchError {
+            get {
+                return ResourceManager.GetString("FmtTargetSearchError", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The save folder of another user&apos;s camera cannot be opened..
+        /// </summary>
+        internal static string MsgCannotOpenOtherUsersFolder {
+            get {
+                return ResourceManager.GetString("MsgCannotOpenOtherUsersFolder", resourceCulture);
+            }
+        }
     }
 }

@@ -34,6 +34,10 @@ namespace DRAVONOR.PCAutoSave.Communicator
 
 			m_PopupShowTimer = new System.Timers.Timer(500);
 			m_PopupShowTimer.AutoReset = false;
+			// バルーンは作成したスレッド(UIスレッド)で表示し、クリックもそこで受ける
+			Control uiThread = new Control();
+			uiThread.CreateControl();
+			m_PopupShowTimer.SynchronizingObject = uiThread;
 			m_PopupShowTimer.Elapsed += OnPopupShowTimer;
 			m_PopupShowTimer.Start();
 
