@@ -232,6 +232,25 @@ namespace DRAVONOR.Tests
         }
 
         [Fact]
+        public void ChangedFolderIsShownUnlessUnwritable()
+        {
+            using (Wizard wizard = new Wizard())
+            {
+                wizard.Register("0A-1B-2C-3D-4E-5F", "Cam1");
+                PropertyInfo saveFolder = wizard.Form.GetType().GetProperty("SaveFolder");
+
+                string writable = TestData.NewFolder();
+                saveFolder.SetValue(wizard.Form, writable);
+                wizard.Click("btnSaveChange3_2");
+                Assert.Equal(writable, wizard.Text("lblDir3_2"));
+
+                saveFolder.SetValue(wizard.Form, "/proc");
+                wizard.Click("btnSaveChange3_2");
+                Assert.Equal(TestData.Resource("WarnSelectFolderWritable"), wizard.Ui.Shown.Last());
+            }
+        }
+
+        [Fact]
         public void CancelAndAbortCancelTheRegistrationAndClose()
         {
             foreach (string button in new[] { "btnCancel", "btnAbortSetting" })

@@ -33,6 +33,14 @@ namespace DRAVONOR.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
+                if (form.Modal && form.Visible && form.GetType().Name == "DialogForm")
+                {
+                    // A folder browser takes only a real click on its OK button.
+                    Button ok = form.Controls.OfType<Button>().First(b => b.Text == "OK");
+                    System.Drawing.Point at = ok.PointToScreen(new System.Drawing.Point(ok.Width / 2, ok.Height / 2));
+                    System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1", at.X, at.Y)).WaitForExit();
+                    continue;
+                }
                 if (!form.Modal || !form.Visible || !m_Answered.Add(form))
                 {
                     continue;
