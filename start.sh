@@ -14,10 +14,12 @@ for file in "$here"/005_DRAVONORPCAutoSave/Config/*.config; do
     [ -e "$root/Config/$(basename "$file")" ] || cp "$file" "$root/Config/"
 done
 export PATH="$here/stubs:$PATH"
-# Without a default browser in Mono's registry, the browser stand-in is registered as the http handler.
+# Without a default browser in Mono's registry (or with one that is gone), the browser stand-in is
+# registered as the http handler.
 handler=/etc/mono/registry/ClassesRoot/http/shell/open/command
-if [ ! -e "$handler/values.xml" ] && mkdir -p "$handler" 2>/dev/null; then
-    printf '<values>\n<value name=""\ntype="string">"%s" %%1</value>\n</values>\n' "$here/stubs/xdg-open" > "$handler/values.xml"
+browser=$(sed -n 's/.*&quot;\(.*\)&quot;.*/\1/p' "$handler/values.xml" 2>/dev/null || true)
+if [ ! -x "$browser" ] && mkdir -p "$handler" 2>/dev/null; then
+    printf '<values>\n<value name=""\ntype="string">&quot;%s&quot; %%1</value>\n</values>\n' "$here/stubs/xdg-open" > "$handler/values.xml"
 fi
 program="$1"
 shift

@@ -36,10 +36,12 @@ namespace DRAVONOR.Tests
             }
             File.WriteAllText(root + "Config/PCAS.config", "DebugLog=1\nWebURL=http://localhost/pcautosave/\n" + config);
             File.WriteAllText(root + "Config/PCInfo.config", "PCName=\n");
-            // As start.sh does, the browser stand-in is the http handler where Mono's registry has none.
+            // As start.sh does, the browser stand-in is the http handler where Mono's registry has none
+            // (or names one of an earlier checkout that is gone).
             using (RegistryKey handler = Registry.ClassesRoot.CreateSubKey(@"http\shell\open\command"))
             {
-                if (handler.GetValue("") == null)
+                string browser = (string)handler.GetValue("");
+                if (browser == null || !File.Exists(browser.Split('"')[1]))
                 {
                     handler.SetValue("", "\"" + Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory + "/../../stubs/xdg-open") + "\" %1");
                 }
