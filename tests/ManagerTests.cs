@@ -24,20 +24,11 @@ namespace DRAVONOR.Tests
 
         public Manager(int status)
         {
-            Profile = TestData.NewFolder();
-            Environment.SetEnvironmentVariable("ALLUSERSPROFILE", Profile);
-            string stubs = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory + "/../../stubs");
-            if (!Environment.GetEnvironmentVariable("PATH").StartsWith(stubs))
+            Table = TestData.NewDataRoot("DebugLog=1\nWebHelpURL=http://localhost/help/\nMaxShowHistories=2\n", out Profile);
+            if (!Environment.GetEnvironmentVariable("PATH").StartsWith(TestData.Stubs))
             {
-                Environment.SetEnvironmentVariable("PATH", stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
+                Environment.SetEnvironmentVariable("PATH", TestData.Stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
             }
-            string root = Profile + "/Application Data/DRAVONOR/PCAutoSave/";
-            Table = root + "Table";
-            foreach (string folder in new[] { "Config", "Table", "Log" })
-            {
-                Directory.CreateDirectory(root + folder);
-            }
-            File.WriteAllText(root + "Config/PCAS.config", "DebugLog=1\nWebHelpURL=http://localhost/help/\nMaxShowHistories=2\n");
             Service = (status > 0) ? new ServicePeer(status) : null;
         }
 

@@ -24,18 +24,10 @@ namespace DRAVONOR.Tests
         public readonly Form Form;
         readonly UdpClient m_Camera = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
 
-        public Wizard(string config = "", bool show = true)
+        public Wizard(string config = "")
         {
-            Profile = TestData.NewFolder();
-            Environment.SetEnvironmentVariable("ALLUSERSPROFILE", Profile);
-            string root = Profile + "/Application Data/DRAVONOR/PCAutoSave/";
-            Table = root + "Table";
-            foreach (string folder in new[] { "Config", "Table", "Log" })
-            {
-                Directory.CreateDirectory(root + folder);
-            }
-            File.WriteAllText(root + "Config/PCAS.config", "DebugLog=1\nWebURL=http://localhost/pcautosave/\n" + config);
-            File.WriteAllText(root + "Config/PCInfo.config", "PCName=\n");
+            Table = TestData.NewDataRoot("DebugLog=1\nWebURL=http://localhost/pcautosave/\n" + config, out Profile);
+            File.WriteAllText(Profile + "/Application Data/DRAVONOR/PCAutoSave/Config/PCInfo.config", "PCName=\n");
             // As start.sh does, the browser stand-in is the http handler where Mono's registry has none
             // (or names one of an earlier checkout that is gone).
             using (RegistryKey handler = Registry.ClassesRoot.CreateSubKey(@"http\shell\open\command"))
@@ -43,15 +35,12 @@ namespace DRAVONOR.Tests
                 string browser = (string)handler.GetValue("");
                 if (browser == null || !File.Exists(browser.Split('"')[1]))
                 {
-                    handler.SetValue("", "\"" + Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory + "/../../stubs/xdg-open") + "\" %1");
+                    handler.SetValue("", "\"" + TestData.Stubs + "/xdg-open" + "\" %1");
                 }
             }
             Form = (Form)Activator.CreateInstance(Assembly.Load("PairingWizard").GetType("DRAVONOR.frmPairingWizard"));
-            if (show)
-            {
-                Form.Show();
-                Ui.Until(() => Step == "Step1");
-            }
+            Form.Show();
+            Ui.Until(() => Step == "Step1");
         }
 
         public string Step { get { return Ui.Field(Form, "CurrentStep").ToString(); } }

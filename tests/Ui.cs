@@ -49,15 +49,8 @@ namespace DRAVONOR.Tests
                 Shown.Add(text != null ? (string)text.GetValue(form) : form.Controls.Cast<Control>().First().Text);
                 DialogResult answer = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
                 Button button = form.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>()))
-                    .OfType<Button>().FirstOrDefault(b => b.DialogResult == answer || b.Text == answer.ToString());
-                if (button != null)
-                {
-                    button.PerformClick();
-                }
-                if (form.DialogResult == DialogResult.None)
-                {
-                    form.DialogResult = answer;
-                }
+                    .OfType<Button>().First(b => b.DialogResult == answer || b.Text == answer.ToString());
+                button.PerformClick();
             }
         }
 
