@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using DRAVONOR.PCAutoSave.Communicator;
 using DRAVONOR.PCAutoSave.Util;
 using Microsoft.Win32;
 using Xunit;
@@ -137,7 +135,7 @@ namespace DRAVONOR.Tests
                 // While the icon is hidden the balloon waits in the messenger's queue, formatted.
                 manager.Icon.Visible = false;
                 manager.Service.Writer.WriteLine("NOTIFY 01000005 Cam1\t4\t5\t/data/cam1");
-                IList queue = (IList)typeof(CManagerMessanger).GetField("m_PopupDataList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                IList queue = MessengerTests.Queue();
                 Ui.Until(() => queue.Count == 1);
                 Assert.Equal(string.Format(TestData.Resource("FmtPickupComplete"), "Cam1", "4", "5", "/data/cam1"),
                     queue[0].GetType().GetField("m_message").GetValue(queue[0]));

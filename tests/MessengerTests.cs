@@ -59,7 +59,7 @@ namespace DRAVONOR.Tests
             return new CManagerMessanger(icon, 5, formats);
         }
 
-        static IList Queue()
+        internal static IList Queue()
         {
             return (IList)typeof(CManagerMessanger).GetField("m_PopupDataList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
