@@ -349,7 +349,7 @@ namespace DRAVONOR
             // 待機カーソルオン
             if (InvokeRequired)
             {
-                wcProc.Invoke();
+                this.Invoke(wcProc);
             }
             else
             {
@@ -391,7 +391,7 @@ namespace DRAVONOR
             {
                 if (InvokeRequired)
                 {
-                    wcProc.Invoke();
+                    this.Invoke(wcProc);
                 }
                 else
                 {
@@ -537,6 +537,11 @@ namespace DRAVONOR
         {
             // Lets ShowSetting create a fresh window after this one is closed.
             m_SettingWnd = null;
+            // Closed by the title bar too, the status thread stops with the window.
+            if (m_CameraStatsLoadThread != null && m_CameraStatsLoadThread.IsAlive)
+            {
+                m_CameraStatsLoadThread.Abort();
+            }
         }
 
     }
