@@ -24,6 +24,8 @@ namespace DRAVONOR.Tests
 
         public Ui()
         {
+            // A control touched from another thread throws, as under a debugger on Windows.
+            System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
             m_Timer.Interval = 100;
             m_Timer.Tick += delegate { AnswerDialogs(); };
             m_Timer.Start();

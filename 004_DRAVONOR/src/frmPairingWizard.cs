@@ -121,8 +121,8 @@ namespace DRAVONOR
         /// <summary>
         /// Called by the controller when a camera registers, possibly from a worker thread. The
         /// timeout timer is stopped first so it cannot fire while the reply is decided. Both
-        /// branches do the same work; on a foreign thread the MAC check, the database lookup and
-        /// the view change are marshalled with Invoke.
+        /// branches do the same work; on a foreign thread the MAC check, the database lookup, the
+        /// save folder shown on the labels and the view change are marshalled with Invoke.
         /// </summary>
         private void OnRecvRegister()
         {
@@ -150,14 +150,14 @@ namespace DRAVONOR
                 if (registedCamera != null)
                 {
                     nextstep = StepMode.Step3_1;
-                    SaveFolder = registedCamera.GetSaveFolder();
+                    Invoke((MethodInvoker)delegate { SaveFolder = registedCamera.GetSaveFolder(); });
                 }
                 else
                 {
                     // Not found in database
                     nextstep = StepMode.Step3_2;
 
-                    SaveFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
+                    Invoke((MethodInvoker)delegate { SaveFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures); });
                 }
 
                 delgChangeViewByStep changefunc = new delgChangeViewByStep(ChangeViewByStep);
@@ -966,7 +966,7 @@ namespace DRAVONOR
         {
             string browserPath = "";
 
-            RegistryKey keySubKey = Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command");
+            using (RegistryKey keySubKey = Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command"))
             if (keySubKey != null)
             {
                 string strDefaultBrowserPath = (string)keySubKey.GetValue(String.Empty);
