@@ -36,6 +36,7 @@ namespace DRAVONOR.Tests
             Assert.Equal(1036u, config.LocaleCode());
             Assert.Equal("http://localhost/x?a=b", config.WebURL());
             Assert.Equal(180u, config.CameraDisconnectTimeout());
+            Assert.Equal((ushort)51542, config.PairingPCPort());
         }
 
         [Fact]
@@ -94,12 +95,19 @@ namespace DRAVONOR.Tests
             Assert.Equal("/data/two", found.GetSaveFolder());
             Assert.Equal("bob", found.GetUserName());
             Assert.Null(list.Find("Cam-2", "00-11-22-33-44-56"));
+            CMacAddress copy = new CMacAddress(found.GetMacAddress());
+            copy.op_Assign("66-77-88-99-AA-BB");
+            Assert.True(found.GetMacAddress().op_Equality(new CMacAddress("00-11-22-33-44-55")));
 
             Assert.True(list.Unlink("Cam1", "0A-1B-2C-3D-4E-5F"));
             Assert.Single(list.GetList());
             Assert.False(File.Exists(Path.Combine(folder, "0A-1B-2C-3D-4E-5F-Cam1.dat")));
             Assert.True(list.Load());
             Assert.Single(list.GetList());
+
+            Assert.True(list.CreateNew("Cam3", "66-77-88-99-AA-BB", "/data/three", "carol").Save());
+            Assert.True(list.Load());
+            Assert.Equal("carol", list.Find("Cam3", "66-77-88-99-AA-BB").GetUserName());
         }
 
         [Fact]

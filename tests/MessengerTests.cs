@@ -116,6 +116,11 @@ namespace DRAVONOR.Tests
 
                 icon.Visible = true;
                 Ui.Until(() => Queue().Count == 0);
+
+                // A notice whose balloon throws does not hold up the queue.
+                CManagerMessanger.AppendPopupInfo(5000, "PC AutoSave", null, ToolTipIcon.Info);
+                CManagerMessanger.AppendPopupInfo(5000, "PC AutoSave", "Cam1 saved", ToolTipIcon.Info);
+                Ui.Until(() => Queue().Count == 0);
                 icon.Visible = false;
             }
         }

@@ -45,14 +45,15 @@ namespace DRAVONOR.PCAutoSave.Communicator
 					}
 					if(cnt > 0)
 					{
-						// Removes only the notices shown above. If a balloon call throws, nothing
-						// is removed and the whole batch is shown again.
+						// Removes only the notices shown above.
 						m_PopupDataList.RemoveRange(0, cnt);
 					}
 				}
 			}
 			catch
 			{
+				// A notice whose balloon throws is dropped with those shown before it.
+				m_PopupDataList.RemoveRange(0, m_PopupDataList.IndexOf(data) + 1);
 			}
 			finally
 			{

@@ -49,14 +49,14 @@ namespace DRAVONOR.PCAutoSave.Util
             m_RefCount--;
             if (m_RefCount <= 0)
             {
-                if (m_ThisObj.m_bStarted)
+                if (m_ThisObj != null && m_ThisObj.m_bStarted)
                 {
                     End();
                 }
                 // Clamped so that extra Release calls do not leave a negative count.
                 m_RefCount = 0;
 
-                m_ThisObj.Dispose();
+                if (m_ThisObj != null) m_ThisObj.Dispose();
                 m_ThisObj = null;
             }
         }
@@ -146,8 +146,9 @@ namespace DRAVONOR.PCAutoSave.Util
 
 		private void Write(string txt)
 		{
-            // Locks the shared instance so that lines from several threads do not interleave.
-            Monitor.Enter(m_ThisObj);
+            // Locks this instance, the shared one, so that lines from several threads do not
+            // interleave; it stays the same object while another thread releases the shared one.
+            Monitor.Enter(this);
             StreamWriter stream = null;
             try
             {
@@ -167,7 +168,7 @@ namespace DRAVONOR.PCAutoSave.Util
             finally
             {
                 if (stream != null) stream.Close();
-                Monitor.Exit(m_ThisObj);//同期参照の解除
+                Monitor.Exit(this);//同期参照の解除
             }
         }
 

@@ -66,9 +66,8 @@ namespace DRAVONOR.PCAutoSave.Util
         CMacAddress(CMacAddress src)
         {
             m_Str = src.m_Str;
-            // The byte array is shared with src, not copied, so converting into it through either
-            // object changes both.
-            m_Bin = src.m_Bin;
+            // The bytes are copied, so a later assignment to either object leaves the other as it is.
+            m_Bin = (byte[])src.m_Bin.Clone();
             if (string.IsNullOrEmpty(m_Str) == true)
             {
                 ConvToStr(m_Bin, m_Str);
@@ -186,8 +185,7 @@ namespace DRAVONOR.PCAutoSave.Util
                 src = src.Replace(':', '-');
             }
             m_Str = src;
-            // Converts into the existing m_Bin in place, so an array shared by a copy is changed
-            // for that copy too.
+            // Converts into the existing m_Bin in place; copies hold arrays of their own.
             ConvToBin(src, m_Bin);
         }
 
@@ -199,7 +197,7 @@ namespace DRAVONOR.PCAutoSave.Util
         void op_Assign(CMacAddress src)
         {
             m_Str = src.m_Str;
-            m_Bin = src.m_Bin;
+            m_Bin = (byte[])src.m_Bin.Clone();
             if (string.IsNullOrEmpty(m_Str) == true)
             {
                 ConvToStr(m_Bin, m_Str);

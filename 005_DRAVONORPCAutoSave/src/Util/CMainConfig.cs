@@ -156,7 +156,7 @@ namespace DRAVONOR.PCAutoSave.Util
 				m_dicValues.Add("StartPopupShowTime", "10");
 				m_dicValues.Add("MaxPairingData", "10");
 				m_dicValues.Add("ImportPCPort", "51541");
-				m_dicValues.Add("PairingPCPort", "52542");
+				m_dicValues.Add("PairingPCPort", "51542");
 				m_dicValues.Add("CameraPort", "51540");
 				m_dicValues.Add("LocaleName", "en-US");
 				m_dicValues.Add("LocaleCode", "1033");

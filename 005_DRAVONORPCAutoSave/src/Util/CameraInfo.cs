@@ -462,15 +462,13 @@ namespace DRAVONOR.PCAutoSave.Util
             if (m_vecPairList.Count < m_MaxPairingItems)
             {
                 CCameraPairInfo pInfo;
-                StringBuilder fullPath = new StringBuilder();
-                fullPath.Append(m_DirPath);
-                fullPath.Append(macAddress);
-                fullPath.Append(".dat");
 
-                pInfo = new CCameraPairInfo(fullPath.ToString());
+                // The entry takes the folder; Save names its file from the address and camera name.
+                pInfo = new CCameraPairInfo(m_DirPath);
                 pInfo.SetCameraName(cameraName);
                 pInfo.SetMacAddress(new CMacAddress(macAddress));
                 pInfo.SetSaveFolder(savePath);
+                pInfo.SetUserName(userName);
                 // The new entry exists only in memory until Save is called.
                 m_vecPairList.Add(pInfo);
 
