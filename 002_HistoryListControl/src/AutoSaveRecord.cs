@@ -316,7 +316,7 @@ namespace HistoryListControl
 
             // エクスプローラを開く
             // Open Windows Explorer
-            Process.Start("EXPLORER.EXE", folder);
+            using (Process.Start("EXPLORER.EXE", folder)) { }
         }
         #region 各国語用文言作成処理 Wording processing for each language
         #region 日本語 Japanese
