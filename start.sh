@@ -10,7 +10,7 @@ export MONO_PATH="$here/bin"
 export ALLUSERSPROFILE="${ALLUSERSPROFILE:-$HOME/ProgramData}"
 root="$ALLUSERSPROFILE/Application Data/DRAVONOR/PCAutoSave"
 mkdir -p "$root/Config" "$root/Table" "$root/Log"
-for file in "$here"/005_DRAVONORPCAutoSave/Config/*.config; do
+for file in "$here"/DRAVONORPCAutoSave/Config/*.config; do
     [ -e "$root/Config/$(basename "$file")" ] || cp "$file" "$root/Config/"
 done
 export PATH="$here/stubs:$PATH"
