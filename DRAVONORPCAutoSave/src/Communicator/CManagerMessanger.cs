@@ -35,7 +35,7 @@ namespace DRAVONOR.PCAutoSave.Communicator
 				// removed this tick; they wait for the next one.
 				int cnt = m_PopupDataList.Count;
 				// When this is false, the queue is kept for a later tick.
-				if (Module1.sr() && (cnt > 0))
+				if (ServiceConnection.CanShowPopup() && (cnt > 0))
 				{
 					for (int i = 0; i < cnt; i += 1 )
 					{
@@ -69,7 +69,7 @@ namespace DRAVONOR.PCAutoSave.Communicator
 		/// <remarks></remarks>
 		public unsafe void OrderServiceStart()
 		{
-            Module1.so(Module1.pMngMessanger);
+            ServiceConnection.OrderStart(ServiceConnection.pMngMessanger);
         }
 
 		/// <summary>
@@ -78,7 +78,7 @@ namespace DRAVONOR.PCAutoSave.Communicator
 		/// <remarks></remarks>
 		public unsafe void OrderServiceStop()
 		{
-            Module1.sp(Module1.pMngMessanger);
+            ServiceConnection.OrderStop(ServiceConnection.pMngMessanger);
         }
 
 		/// <summary>
@@ -87,17 +87,17 @@ namespace DRAVONOR.PCAutoSave.Communicator
 		/// <remarks></remarks>
 		public unsafe uint QueryServiceStatus()
 		{
-			Module1.lh = false;
-			// 5 is returned unless lg changes during the waits below.
-			Module1.lg = 5;
+			ServiceConnection.StatusReceived = false;
+			// 5 is returned unless Status changes during the waits below.
+			ServiceConnection.Status = 5;
 
-            #region NotifySSのリターンがfalseの場合30秒待ち
+            #region Connectのリターンがfalseの場合30秒待ち
             // Up to 60 tries 500 ms apart, about 30 seconds, then the check below runs once more.
             int iSleepLimit = 0;
-        	while (!(Module1.ss((CNotifyMessanger*) Module1.pMngMessanger)))
+        	while (!(ServiceConnection.Connect(ServiceConnection.pMngMessanger)))
 			{
 				Application.DoEvents();
-            	Module1.Sleep(500);
+            	ServiceConnection.Sleep(500);
 				if (++iSleepLimit >= 60)
 				{ 
                    break;
@@ -105,18 +105,18 @@ namespace DRAVONOR.PCAutoSave.Communicator
 			}
 			#endregion
 			
-			if (Module1.ss((CNotifyMessanger*) Module1.pMngMessanger))
+			if (ServiceConnection.Connect(ServiceConnection.pMngMessanger))
 			{
 				#region 10ミリ秒 x 500回
-                // Waits at most 500 x 10 ms = 5 seconds for lh, pumping messages meanwhile.
+                // Waits at most 500 x 10 ms = 5 seconds for StatusReceived, pumping messages meanwhile.
                 int i = 0;
-				Module1.sq(Module1.pMngMessanger);
+				ServiceConnection.QueryStatus(ServiceConnection.pMngMessanger);
 				do
 				{
 					Application.DoEvents();
-                    Module1.Sleep(10);//10ミリ秒WAIT
+                    ServiceConnection.Sleep(10);//10ミリ秒WAIT
 
-                    if (Module1.lh == true)//callback-getStatusComplete後に処理の継続
+                    if (ServiceConnection.StatusReceived == true)//callback-getStatusComplete後に処理の継続
                     {
                         break;
                     }
@@ -124,7 +124,7 @@ namespace DRAVONOR.PCAutoSave.Communicator
 				} while (i < 500);
 				#endregion
 			}
-			return Module1.lg;
+			return ServiceConnection.Status;
 		}
 
 		/// <summary>
@@ -158,7 +158,7 @@ namespace DRAVONOR.PCAutoSave.Communicator
 		{
 			if (disposing)
 			{
-                tg();
+                Disconnect();
             }
 		}
 

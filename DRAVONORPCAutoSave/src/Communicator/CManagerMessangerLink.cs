@@ -41,19 +41,19 @@ namespace DRAVONOR.PCAutoSave.Communicator
 			m_PopupShowTimer.Elapsed += OnPopupShowTimer;
 			m_PopupShowTimer.Start();
 
-			Module1.pMngMessanger = (CNotifyMessanger*)Marshal.AllocHGlobal(sizeof(CNotifyMessanger));
-			Module1.pMngMessanger->m_Connected = 0;
+			ServiceConnection.pMngMessanger = (CNotifyMessanger*)Marshal.AllocHGlobal(sizeof(CNotifyMessanger));
+			ServiceConnection.pMngMessanger->m_Connected = 0;
 		}
 
 		/// <summary>
 		/// サービスとの接続を閉じる
 		/// </summary>
-		private unsafe void tg()
+		private unsafe void Disconnect()
 		{
 			m_PopupShowTimer.Stop();
-			Module1.Close();
-			Marshal.FreeHGlobal((IntPtr)Module1.pMngMessanger);
-			Module1.pMngMessanger = null;
+			ServiceConnection.Close();
+			Marshal.FreeHGlobal((IntPtr)ServiceConnection.pMngMessanger);
+			ServiceConnection.pMngMessanger = null;
 		}
 
 		/// <summary>
@@ -100,19 +100,19 @@ namespace DRAVONOR.PCAutoSave.Communicator
 		/// <summary>
 		/// サービスとの通信
 		/// </summary>
-		private static unsafe class Module1
+		private static unsafe class ServiceConnection
 		{
 			public static CNotifyMessanger* pMngMessanger;
 			// 状態取得完了
-			public static volatile bool lh;
+			public static volatile bool StatusReceived;
 			// サービスの状態
-			public static uint lg;
+			public static uint Status;
 
 			private static TcpClient m_Client;
 			private static StreamWriter m_Writer;
 
 			/// <summary>サービスが応答するか(未接続なら接続を試みる)</summary>
-			public static bool ss(CNotifyMessanger* p)
+			public static bool Connect(CNotifyMessanger* p)
 			{
 				if (p->m_Connected == 0)
 				{
@@ -135,26 +135,26 @@ namespace DRAVONOR.PCAutoSave.Communicator
 				return p->m_Connected != 0;
 			}
 
-			/// <summary>状態を問い合わせる(応答で lg、lh を設定)</summary>
-			public static void sq(CNotifyMessanger* p)
+			/// <summary>状態を問い合わせる(応答で Status、StatusReceived を設定)</summary>
+			public static void QueryStatus(CNotifyMessanger* p)
 			{
 				Send(p, "STATUS");
 			}
 
 			/// <summary>再開を指示する</summary>
-			public static void so(CNotifyMessanger* p)
+			public static void OrderStart(CNotifyMessanger* p)
 			{
 				Send(p, "START");
 			}
 
 			/// <summary>終了を指示する</summary>
-			public static void sp(CNotifyMessanger* p)
+			public static void OrderStop(CNotifyMessanger* p)
 			{
 				Send(p, "STOP");
 			}
 
 			/// <summary>ポップアップを表示してよいか(トレイアイコン表示中)</summary>
-			public static bool sr()
+			public static bool CanShowPopup()
 			{
 				return m_MainFormNotifyIcon != null && m_MainFormNotifyIcon.Visible;
 			}
@@ -176,7 +176,7 @@ namespace DRAVONOR.PCAutoSave.Communicator
 			{
 				try
 				{
-					if (ss(p))
+					if (Connect(p))
 					{
 						m_Writer.WriteLine(line);
 					}
@@ -199,8 +199,8 @@ namespace DRAVONOR.PCAutoSave.Communicator
 						string[] words = line.Split(new char[] { ' ' }, 3);
 						if (words[0] == "STATUS")
 						{
-							lg = Convert.ToUInt32(words[1]);
-							lh = true;
+							Status = Convert.ToUInt32(words[1]);
+							StatusReceived = true;
 						}
 						else if (words[0] == "NOTIFY")
 						{
