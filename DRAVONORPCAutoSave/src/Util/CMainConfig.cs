@@ -181,99 +181,99 @@ namespace DRAVONOR.PCAutoSave.Util
 		{
 			if (base.Load())
 			{
-				string text = Get("DebugLog");
-				if (!string.IsNullOrEmpty(text))
+				string debugLog = Get("DebugLog");
+				if (!string.IsNullOrEmpty(debugLog))
 				{
 					// Only the exact text "1" turns debug logging on; any other non-empty value
 					// turns it off.
-					m_bDebugLogMode = text == "1";
+					m_bDebugLogMode = debugLog == "1";
 				}
 				else
 				{
 					m_bDebugLogMode = false;
 				}
-				string text2 = Get("MaxSaveHistories");
-				if (!string.IsNullOrEmpty(text2))
+				string maxSaveHistories = Get("MaxSaveHistories");
+				if (!string.IsNullOrEmpty(maxSaveHistories))
 				{
-					m_MaxSaveHistories = Convert.ToUInt32(text2);
+					m_MaxSaveHistories = Convert.ToUInt32(maxSaveHistories);
 				}
-				string text3 = Get("MaxShowHistories");
-				if (!string.IsNullOrEmpty(text3))
+				string maxShowHistories = Get("MaxShowHistories");
+				if (!string.IsNullOrEmpty(maxShowHistories))
 				{
-					m_MaxShowHistories = Convert.ToUInt32(text3);
+					m_MaxShowHistories = Convert.ToUInt32(maxShowHistories);
 				}
-				string text4 = Get("CameraDetectTimeout");
-				if (!string.IsNullOrEmpty(text4))
+				string cameraDetectTimeout = Get("CameraDetectTimeout");
+				if (!string.IsNullOrEmpty(cameraDetectTimeout))
 				{
-					m_CameraDetectTimeout = Convert.ToUInt32(text4);
+					m_CameraDetectTimeout = Convert.ToUInt32(cameraDetectTimeout);
 				}
-				string text5 = Get("CameraDisConnectTimeout");
-				if (!string.IsNullOrEmpty(text5))
+				string cameraDisconnectTimeout = Get("CameraDisConnectTimeout");
+				if (!string.IsNullOrEmpty(cameraDisconnectTimeout))
 				{
-					m_CameraDisConnectTimeout = Convert.ToUInt32(text5);
+					m_CameraDisConnectTimeout = Convert.ToUInt32(cameraDisconnectTimeout);
 				}
-				string text6 = Get("WebHelpURL");
-				if (!string.IsNullOrEmpty(text6))
+				string webHelpURL = Get("WebHelpURL");
+				if (!string.IsNullOrEmpty(webHelpURL))
 				{
-					m_WebHelpURL = text6;
+					m_WebHelpURL = webHelpURL;
 				}
 				else
 				{
 					m_WebHelpURL = "";
 				}
-				string text7 = Get("LogonPopupShowTime");
-				if (!string.IsNullOrEmpty(text7))
+				string logonPopupShowTime = Get("LogonPopupShowTime");
+				if (!string.IsNullOrEmpty(logonPopupShowTime))
 				{
-					m_LogonPopupShowTime = Convert.ToUInt32(text7);
+					m_LogonPopupShowTime = Convert.ToUInt32(logonPopupShowTime);
 				}
-				string text8 = Get("StartPopupShowTime");
-				if (!string.IsNullOrEmpty(text8))
+				string startPopupShowTime = Get("StartPopupShowTime");
+				if (!string.IsNullOrEmpty(startPopupShowTime))
 				{
-					m_StartPopupShowTime = Convert.ToUInt32(text8);
+					m_StartPopupShowTime = Convert.ToUInt32(startPopupShowTime);
 				}
-				string text9 = Get("MaxPairingData");
-				if (!string.IsNullOrEmpty(text9))
+				string maxPairingData = Get("MaxPairingData");
+				if (!string.IsNullOrEmpty(maxPairingData))
 				{
-					m_MaxPairingData = Convert.ToUInt32(text9);
+					m_MaxPairingData = Convert.ToUInt32(maxPairingData);
 				}
-				string text10 = Get("ImportPCPort");
-				if (!string.IsNullOrEmpty(text10))
+				string importPCPort = Get("ImportPCPort");
+				if (!string.IsNullOrEmpty(importPCPort))
 				{
 					// The ports are ushort, so a value above 65535 makes Convert.ToUInt16 throw
 					// instead of wrapping.
-					m_ImportPCPort = Convert.ToUInt16(text10);
+					m_ImportPCPort = Convert.ToUInt16(importPCPort);
 				}
-				string text11 = Get("PairingPCPort");
-				if (!string.IsNullOrEmpty(text11))
+				string pairingPCPort = Get("PairingPCPort");
+				if (!string.IsNullOrEmpty(pairingPCPort))
 				{
-					m_PairingPCPort = Convert.ToUInt16(text11);
+					m_PairingPCPort = Convert.ToUInt16(pairingPCPort);
 				}
-				string text12 = Get("CameraPort");
-				if (!string.IsNullOrEmpty(text12))
+				string cameraPort = Get("CameraPort");
+				if (!string.IsNullOrEmpty(cameraPort))
 				{
-					m_CameraPort = Convert.ToUInt16(text12);
+					m_CameraPort = Convert.ToUInt16(cameraPort);
 				}
-				string text13 = Get("LocaleName");
-				if (!string.IsNullOrEmpty(text13))
+				string localeName = Get("LocaleName");
+				if (!string.IsNullOrEmpty(localeName))
 				{
-					m_LocaleName = text13;
+					m_LocaleName = localeName;
 				}
 				else
 				{
 					// An empty name is not kept; the mapping below falls through to en-US.
 					m_LocaleName = "";
 				}
-                string text14 = Get("SendArpRetry");
-                if (!string.IsNullOrEmpty(text14))
+                string sendArpRetry = Get("SendArpRetry");
+                if (!string.IsNullOrEmpty(sendArpRetry))
                 {
                     // Both ARP settings keep -1 when absent, and the retry and wait accessors pass
                     // that value on unchanged.
-                    m_SendArpRetry = Convert.ToInt32(text14);
+                    m_SendArpRetry = Convert.ToInt32(sendArpRetry);
                 }
-                string text15 = Get("SendArpWait");
-                if (!string.IsNullOrEmpty(text15))
+                string sendArpWait = Get("SendArpWait");
+                if (!string.IsNullOrEmpty(sendArpWait))
                 {
-                    m_SendArpWait = Convert.ToInt32(text15);
+                    m_SendArpWait = Convert.ToInt32(sendArpWait);
                 }
 
 				// The locale code is never read from its own key; it is always derived from the
@@ -326,10 +326,10 @@ namespace DRAVONOR.PCAutoSave.Util
 					m_LocaleName = "en-US";
 					m_LocaleCode = 1033u;
 				}
-				string text16 = Get("WebURL");
-				if (!string.IsNullOrEmpty(text16))
+				string webURL = Get("WebURL");
+				if (!string.IsNullOrEmpty(webURL))
 				{
-					m_WebURL = text16;
+					m_WebURL = webURL;
 				}
 				else
 				{

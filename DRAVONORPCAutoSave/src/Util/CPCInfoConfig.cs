@@ -38,11 +38,11 @@ namespace DRAVONOR.PCAutoSave.Util
 			{
 				// Checked before the name is derived, so the file is written only when it had no
 				// name. A stored name is never overwritten.
-				bool flag = string.IsNullOrEmpty(Get("PCName"));
-				string text = Get("PCName");
-				if (!string.IsNullOrEmpty(text))
+				bool noStoredName = string.IsNullOrEmpty(Get("PCName"));
+				string storedName = Get("PCName");
+				if (!string.IsNullOrEmpty(storedName))
 				{
-					m_PCName = text;
+					m_PCName = storedName;
 				}
 				else
 				{
@@ -51,26 +51,26 @@ namespace DRAVONOR.PCAutoSave.Util
 					// shorter than 25 characters. Otherwise a time-based name such as
 					// "PC202401011230" is built.
 					string hostName = Dns.GetHostName();
-					bool flag2 = false;
-					bool flag3 = true;
-					char c = hostName[0];
+					bool hasInvalidChar = false;
+					bool allDigits = true;
+					char last = hostName[0];
 					for (int i = 0; i < hostName.Length; i++)
 					{
-						int num = hostName[i];
-						if ((num < 48 || num > 57) && (num < 97 || num > 122) && (num < 65 || num > 90) && num != 45 && num != 46)
+						int code = hostName[i];
+						if ((code < 48 || code > 57) && (code < 97 || code > 122) && (code < 65 || code > 90) && code != 45 && code != 46)
 						{
-							flag2 = true;
+							hasInvalidChar = true;
 							break;
 						}
-						if (num < 48 || num > 57)
+						if (code < 48 || code > 57)
 						{
-							flag3 = false;
+							allDigits = false;
 						}
 						// Tracks the last character for the ending check; it is not updated after
 						// a disallowed character is found.
-						c = (char)num;
+						last = (char)code;
 					}
-					if (flag3 || flag2 || c == '-' || c == '.' || hostName.Length >= 25)
+					if (allDigits || hasInvalidChar || last == '-' || last == '.' || hostName.Length >= 25)
 					{
 						DateTime now = DateTime.Now;
 						m_PCName = "PC";
@@ -81,7 +81,7 @@ namespace DRAVONOR.PCAutoSave.Util
 						m_PCName = hostName;
 					}
 				}
-				if (flag)
+				if (noStoredName)
 				{
 					m_dicValues["PCName"] = m_PCName;
 					// Persists the derived name so the next load reuses it instead of deriving a
