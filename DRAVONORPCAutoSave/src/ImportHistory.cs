@@ -81,11 +81,11 @@ namespace DRAVONOR.PCAutoSave
         {
             // new string(char*) reads up to the first null character, so the name, path and user
             // buffers must be null-terminated.
-            m_Version = (uint)recBuff->wVersion;
+            m_Version = recBuff->wVersion;
             m_CameraName = new string(recBuff->szCameraName);
-            m_NumOfInCamera = (uint)recBuff->dwTotalFiles;
-            m_NumOfTarget = (uint)recBuff->dwTargetFiles;
-            m_NumOfCopied = (uint)recBuff->dwCopiedFiles;
+            m_NumOfInCamera = recBuff->dwTotalFiles;
+            m_NumOfTarget = recBuff->dwTargetFiles;
+            m_NumOfCopied = recBuff->dwCopiedFiles;
             m_SavePath = new string(recBuff->szCopyPath);
             // Enum casts do not check range, so an undefined value from the buffer is kept as it
             // is.
@@ -98,38 +98,34 @@ namespace DRAVONOR.PCAutoSave
 
             // The address is rebuilt as upper-case hyphen text, e.g. bytes 0x0A..0x5F give
             // "0A-1B-2C-3D-4E-5F". It is then parsed back so CMacAddress holds both forms.
-            String str = string.Format("{0:X2}-{1:X2}-{2:X2}-{3:X2}-{4:X2}-{5:X2}",
-                (uint)recBuff->abMacAddress[0],
-                (uint)recBuff->abMacAddress[1],
-                (uint)recBuff->abMacAddress[2],
-                (uint)recBuff->abMacAddress[3],
-                (uint)recBuff->abMacAddress[4],
-                (uint)recBuff->abMacAddress[5]);
-            m_MACAddress = new Util.CMacAddress(str);
+            m_MACAddress = new Util.CMacAddress(string.Format("{0:X2}-{1:X2}-{2:X2}-{3:X2}-{4:X2}-{5:X2}",
+                recBuff->abMacAddress[0],
+                recBuff->abMacAddress[1],
+                recBuff->abMacAddress[2],
+                recBuff->abMacAddress[3],
+                recBuff->abMacAddress[4],
+                recBuff->abMacAddress[5]));
 
             // The times are read through pointers into recBuff, so the buffer must stay valid
             // until the constructor returns.
-            DateTime time = ConvEngin.LocalTime2DateTime(&recBuff->StartTime);
-            m_StartDate = time;
-            DateTime time2 = ConvEngin.LocalTime2DateTime(&recBuff->StopTime);
-            m_CompleteDate = time2;
+            m_StartDate = ConvEngin.LocalTime2DateTime(&recBuff->StartTime);
+            m_CompleteDate = ConvEngin.LocalTime2DateTime(&recBuff->StopTime);
         }
 
         public
         CImportRecord(string path)
         {
             m_Version = 0x01000000;
-            String nullstr = "";
-            m_CameraName = nullstr;
+            m_CameraName = "";
             m_NumOfInCamera = 0;
             m_NumOfTarget = 0;
             m_NumOfCopied = 0;
-            m_SavePath = nullstr;
+            m_SavePath = "";
             // This constructor leaves m_MACAddress null and both dates at DateTime.MinValue, so
             // GetMacAddress returns null for such a record.
             m_ResultDetail = 0;
             m_ResultStatus = 0;
-            m_UserName = nullstr;
+            m_UserName = "";
             m_FileFullPath = path;
             m_WriteOffsetBytes = 0;
         }

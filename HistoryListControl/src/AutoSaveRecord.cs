@@ -331,11 +331,9 @@ namespace HistoryListControl
             // folder, {10} result. Any higher index makes string.Format throw a FormatException,
             // which escapes the constructor. Numbers come out unpadded unless the format asks for
             // padding. For 9:05, "{3}:{4}" shows "9:5", while "{3}:{4:00}" shows "9:05".
-            string formatText = Resources.FmtAutoSaveRecord;
-
             // フォーマットを合成した文字列を返す
             // Returns a string that combines the formats
-            string showText = string.Format(formatText,
+            return string.Format(Resources.FmtAutoSaveRecord,
                     m_EndTime.Year,
                     m_EndTime.Month,
                     m_EndTime.Day,
@@ -348,7 +346,6 @@ namespace HistoryListControl
                     m_SaveFolder,
                     BuildResultText(m_ImportResult)
                     );
-            return showText;
         }
         #endregion 日本語 Japanese
 
@@ -362,11 +359,9 @@ namespace HistoryListControl
             // All BuildStatusString_ methods pass the same arguments in the same order. A change
             // to the argument list must be made in all of them, or some cultures will show
             // different fields.
-            string formatText = Resources.FmtAutoSaveRecord;
-
             // フォーマットを合成した文字列を返す
             // Returns a string that combines the formats
-            string showText = string.Format(formatText,
+            return string.Format(Resources.FmtAutoSaveRecord,
                     m_EndTime.Year,
                     m_EndTime.Month,
                     m_EndTime.Day,
@@ -379,7 +374,6 @@ namespace HistoryListControl
                     m_SaveFolder,
                     BuildResultText(m_ImportResult)
                     );
-            return showText;
         }
         #endregion 英語 English
 
@@ -390,11 +384,9 @@ namespace HistoryListControl
         /// </summary>
         private string BuildStatusString_FR()
         {
-            string formatText = Resources.FmtAutoSaveRecord;
-
             // フォーマットを合成した文字列を返す
             // Returns a string that combines the formats
-            string showText = string.Format(formatText,
+            return string.Format(Resources.FmtAutoSaveRecord,
                     m_EndTime.Year,
                     m_EndTime.Month,
                     m_EndTime.Day,
@@ -407,7 +399,6 @@ namespace HistoryListControl
                     m_SaveFolder,
                     BuildResultText(m_ImportResult)
                     );
-            return showText;
         }
         #endregion フランス語 French
 
@@ -418,11 +409,9 @@ namespace HistoryListControl
         /// </summary>
         private string BuildStatusString_DE()
         {
-            string formatText = Resources.FmtAutoSaveRecord;
-
             // フォーマットを合成した文字列を返す
             // Returns a string that combines the formats
-            string showText = string.Format(formatText,
+            return string.Format(Resources.FmtAutoSaveRecord,
                     m_EndTime.Year,
                     m_EndTime.Month,
                     m_EndTime.Day,
@@ -435,7 +424,6 @@ namespace HistoryListControl
                     m_SaveFolder,
                     BuildResultText(m_ImportResult)
                     );
-            return showText;
         }
         #endregion ドイツ語 German
 
@@ -446,11 +434,9 @@ namespace HistoryListControl
         /// </summary>
         private string BuildStatusString_ES()
         {
-            string formatText = Resources.FmtAutoSaveRecord;
-
             // フォーマットを合成した文字列を返す
             // Returns a string that combines the formats
-            string showText = string.Format(formatText,
+            return string.Format(Resources.FmtAutoSaveRecord,
                     m_EndTime.Year,
                     m_EndTime.Month,
                     m_EndTime.Day,
@@ -463,7 +449,6 @@ namespace HistoryListControl
                     m_SaveFolder,
                     BuildResultText(m_ImportResult)
                     );
-            return showText;
         }
         #endregion スペイン語 Spanish
 
@@ -474,11 +459,9 @@ namespace HistoryListControl
         /// </summary>
         private string BuildStatusString_IT()
         {
-            string formatText = Resources.FmtAutoSaveRecord;
-
             // フォーマットを合成した文字列を返す
             // Returns a string that combines the formats
-            string showText = string.Format(formatText,
+            return string.Format(Resources.FmtAutoSaveRecord,
                     m_EndTime.Year,
                     m_EndTime.Month,
                     m_EndTime.Day,
@@ -491,7 +474,6 @@ namespace HistoryListControl
                     m_SaveFolder,
                     BuildResultText(m_ImportResult)
                     );
-            return showText;
         }
         #endregion イタリア語 Italianese
 
@@ -502,11 +484,9 @@ namespace HistoryListControl
         /// </summary>
         private string BuildStatusString_CH()
         {
-            string formatText = Resources.FmtAutoSaveRecord;
-
             // フォーマットを合成した文字列を返す
             // Returns a string that combines the formats
-            string showText = string.Format(formatText,
+            return string.Format(Resources.FmtAutoSaveRecord,
                     m_EndTime.Year,
                     m_EndTime.Month,
                     m_EndTime.Day,
@@ -519,7 +499,6 @@ namespace HistoryListControl
                     m_SaveFolder,
                     BuildResultText(m_ImportResult)
                     );
-            return showText;
         }
         #endregion
 
@@ -530,11 +509,9 @@ namespace HistoryListControl
         /// </summary>
         private string BuildStatusString_KO()
         {
-            string formatText = Resources.FmtAutoSaveRecord;
-
             // フォーマットを合成した文字列を返す
             // Returns a string that combines the formats
-            string showText = string.Format(formatText,
+            return string.Format(Resources.FmtAutoSaveRecord,
                     m_EndTime.Year,
                     m_EndTime.Month,
                     m_EndTime.Day,
@@ -547,7 +524,6 @@ namespace HistoryListControl
                     m_SaveFolder,
                     BuildResultText(m_ImportResult)
                     );
-            return showText;
         }
         #endregion 韓国語 Korean
 
@@ -558,11 +534,9 @@ namespace HistoryListControl
         /// </summary>
         private string BuildStatusString_PO()
         {
-            string formatText = Resources.FmtAutoSaveRecord;
-
             // フォーマットを合成した文字列を返す
             // Returns a string that combines the formats
-            string showText = string.Format(formatText,
+            return string.Format(Resources.FmtAutoSaveRecord,
                     m_EndTime.Year,
                     m_EndTime.Month,
                     m_EndTime.Day,
@@ -575,7 +549,6 @@ namespace HistoryListControl
                     m_SaveFolder,
                     BuildResultText(m_ImportResult)
                     );
-            return showText;
         }
         #endregion ポルトガル語 Portuguese
 
@@ -588,11 +561,9 @@ namespace HistoryListControl
         /// </summary>
         private string BuildStatusString_RU()
         {
-            string formatText = Resources.FmtAutoSaveRecord;
-
             // フォーマットを合成した文字列を返す
             // Returns a string that combines the formats
-            string showText = string.Format(formatText,
+            return string.Format(Resources.FmtAutoSaveRecord,
                     m_EndTime.Year,
                     m_EndTime.Month,
                     m_EndTime.Day,
@@ -605,7 +576,6 @@ namespace HistoryListControl
                     m_SaveFolder,
                     BuildResultText(m_ImportResult)
                     );
-            return showText;
         }
         #endregion ロシア語 Russian
         #endregion プライベートメソッド Private method

@@ -453,9 +453,8 @@ namespace DRAVONOR
                 {
                     // Counted before recursing, so every nested directory at any depth adds one.
                     ++ds.NumOfSubdirs;
-                    DirStats dsChild = new DirStats();
                     // 子を再帰的に調べる
-                    dsChild = GetDirStats(dispProc, info, dir, ds);
+                    DirStats dsChild = GetDirStats(dispProc, info, dir, ds);
                     // 値を親へ渡す
                     ds.DiskSize = dsChild.DiskSize;
                     ds.NumOfFiles = dsChild.NumOfFiles;

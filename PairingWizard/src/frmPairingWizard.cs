@@ -875,8 +875,7 @@ namespace DRAVONOR
             CCameraPairInfoList pairList = new CCameraPairInfoList(mainConfig.MaxPairingData(), PROGRAM_DATA_ROOT + PROGRAM_TABLE_DIR);
             if (pairList.Load())
             {
-                CCameraPairInfo pair = pairList.Find(registInfo.m_Name, macaddress);
-                return pair;
+                return pairList.Find(registInfo.m_Name, macaddress);
             }
             return null;
         }

@@ -76,8 +76,7 @@ namespace DRAVONOR.PCAutoSave.Util
                 // Each Start begins a new file named prefix + local time as yyyyMMdd_HHmmss +
                 // ".txt".
                 m_ThisObj.m_FullPath = Path.Combine(m_ThisObj.m_SavePath, m_ThisObj.m_Prefix);
-                var localnow = DateTime.Now;
-                m_ThisObj.m_FullPath += localnow.ToString("yyyyMMdd_HHmmss");
+                m_ThisObj.m_FullPath += DateTime.Now.ToString("yyyyMMdd_HHmmss");
                 m_ThisObj.m_FullPath += ".txt";
 
 
@@ -156,8 +155,7 @@ namespace DRAVONOR.PCAutoSave.Util
                 // The file is opened in append mode and closed after each line, so every line is
                 // on disk at once. Write errors are dropped.
                 stream = new StreamWriter(m_FullPath, true);
-                var localnow = DateTime.Now;
-                stream.Write(localnow.ToString("yyyy-MM-dd HH:mm:ss : "));
+                stream.Write(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss : "));
                 // 22 spaces match the width of the "yyyy-MM-dd HH:mm:ss : " stamp, so continuation
                 // lines line up under the text.
                 stream.Write(txt.Replace("\n", "\n                      "));

@@ -269,7 +269,7 @@ namespace DRAVONOR.PCAutoSave.Util
         {
             // Always six upper-case two-digit groups; a bin shorter than six bytes throws
             // IndexOutOfRangeException.
-            m_Str = string.Format("{0:X2}-{1:X2}-{2:X2}-{3:X2}-{4:X2}-{5:X2}", (uint)bin[0], (uint)bin[1], (uint)bin[2], (uint)bin[3], (uint)bin[4], (uint)bin[5]);
+            m_Str = string.Format("{0:X2}-{1:X2}-{2:X2}-{3:X2}-{4:X2}-{5:X2}", bin[0], bin[1], bin[2], bin[3], bin[4], bin[5]);
         }
 
         /// <summary>

@@ -72,9 +72,8 @@ namespace DRAVONOR.PCAutoSave.Util
 					}
 					if (allDigits || hasInvalidChar || last == '-' || last == '.' || hostName.Length >= 25)
 					{
-						DateTime now = DateTime.Now;
 						m_PCName = "PC";
-						m_PCName += now.ToString("yyyyMMddHHmm");
+						m_PCName += DateTime.Now.ToString("yyyyMMddHHmm");
 					}
 					else
 					{

@@ -49,10 +49,9 @@ namespace DRAVONOR.PCAutoSave.Util
         CCameraPairInfo(string filePath)
         {
             m_FilePath = filePath;
-            String nullstr = "";
-            m_CameraName = nullstr;
-            m_SaveFolder = nullstr;
-            m_UserName = nullstr;
+            m_CameraName = "";
+            m_SaveFolder = "";
+            m_UserName = "";
             m_bModify = false;
             // The trailing backslash lets BuildFileFullPath append the file name directly.
             if (!m_FilePath.EndsWith("\\") == true)
@@ -308,11 +307,9 @@ namespace DRAVONOR.PCAutoSave.Util
             //取得したファイルから検索開始
             foreach(string file in files)
             {
-                string filepath = file;
-
                 //ファイル名が一致したら、CCameraPairInfoのインスタンスを生成し、
                 //ファイルのパスを引数で与え、Load関数を呼びだす
-                String filename =Path.GetFileNameWithoutExtension(filepath);
+                String filename =Path.GetFileNameWithoutExtension(file);
                 // Only names starting with six hex pairs and a hyphen are pairing files; other
                 // .dat files are skipped. IsMatch uses the same pattern.
                 Regex regex = new Regex(@"^[0-9a-fA-F]{2}-[0-9a-fA-F]{2}-[0-9a-fA-F]{2}-[0-9a-fA-F]{2}-[0-9a-fA-F]{2}-[0-9a-fA-F]{2}-");
@@ -321,7 +318,7 @@ namespace DRAVONOR.PCAutoSave.Util
                     CCameraPairInfo param = new CCameraPairInfo(m_DirPath);
                     // A file that fails to load makes the result false, but it is still added and
                     // the loop goes on to the remaining files.
-                    result &= param.Load(filepath);
+                    result &= param.Load(file);
                     m_vecPairList.Add(param);
                 }
 
