@@ -240,7 +240,7 @@ namespace DRAVONOR.PCAutoSave
         /// </summary>
         /// <returns></returns>
         public
-        string GetUserNameA()
+        string GetUserName()
         {
             return m_UserName;
         }
@@ -291,7 +291,7 @@ namespace DRAVONOR.PCAutoSave
         /// <summary>
         /// 最大ロード可能数
         /// </summary>
-        protected uint m_MaxLoadRecoeds;
+        protected uint m_MaxLoadRecords;
 
         /// <summary>
         /// コンストラクタ
@@ -302,7 +302,7 @@ namespace DRAVONOR.PCAutoSave
         CImportHistory(string path, uint maxRecs)
         {
             m_FileFullPath = path;
-            m_MaxLoadRecoeds = maxRecs;
+            m_MaxLoadRecords = maxRecs;
             // maxRecs only presizes the list and does not cap its length. A value above
             // int.MaxValue becomes negative in the cast and throws ArgumentOutOfRangeException.
             m_History = new List<CImportRecord>((int)maxRecs);

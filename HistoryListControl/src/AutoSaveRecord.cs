@@ -132,21 +132,21 @@ namespace HistoryListControl
         /// コンストラクト
         /// </summary>
         /// <param name="endTime">入力終了日時　Input end date and time</param>
-        /// <param name="targrtNum">入力対象画像数　Number of input target images</param>
+        /// <param name="targetNum">入力対象画像数　Number of input target images</param>
         /// <param name="savedNum">入力済み画像数　Number of input images</param>
         /// <param name="cameraName">カメラ名称　Camera name</param>
         /// <param name="imageNumInCamera">カメラ内の画像数　Number of images in camera</param>
         /// <param name="saveFolder">保存先フォルダー　Save destination folder</param>
         /// <param name="importResult">入力結果　Import result</param>
         /// <param name="userName">ユーザー名　User Name</param>
-        public AutoSaveRecord(DateTime endTime, ulong targrtNum, ulong savedNum, string cameraName,
+        public AutoSaveRecord(DateTime endTime, ulong targetNum, ulong savedNum, string cameraName,
                               ulong imageNumInCamera, string saveFolder, int importResult, string userName)
         {
             // InitializeComponent must run first because it creates txtSaveStatus, which
             // BuildStatusText writes to. Swapping these calls throws a NullReferenceException.
             InitializeComponent();
             m_EndTime = endTime;
-            m_TargetNum = targrtNum;
+            m_TargetNum = targetNum;
             m_SavedNum = savedNum;
             m_CameraName = cameraName;
             m_ImageNumInCamera = imageNumInCamera;

@@ -53,7 +53,7 @@ namespace DRAVONOR
             {
                 m_Records.Controls.Add(new AutoSaveRecord(record.GetCompleteDate(), record.GetNumOfTarget(),
                     record.GetNumOfCopied(), record.GetCameraName(), record.GetNumOfInCamera(),
-                    record.GetSavePath(), record.GetResult(), record.GetUserNameA()));
+                    record.GetSavePath(), record.GetResult(), record.GetUserName()));
             }
         }
     }

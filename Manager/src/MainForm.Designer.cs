@@ -56,7 +56,7 @@ namespace DRAVONOR
             resources.ApplyResources(this.NotifyIcon, "NotifyIcon");
             this.NotifyIcon.BalloonTipClicked += new System.EventHandler(this.OnNotifyBalloonClick);
             this.NotifyIcon.DoubleClick += new System.EventHandler(this.OnMenuOpenSaveFolder);
-            this.NotifyIcon.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnNotyfyIconClick);
+            this.NotifyIcon.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnNotifyIconClick);
             // 
             // TrayContextMenu
             // 

@@ -240,7 +240,7 @@ namespace DRAVONOR
          *   コンテキストメニュー表示
          * 
          ************************/
-        private void OnNotyfyIconClick( object sender, MouseEventArgs e )
+        private void OnNotifyIconClick( object sender, MouseEventArgs e )
         {
             CLogWriter.DebugPrint( "[Show Context menu]" );
             // ShowContextMenu reads ContextMenuStrip, so the menu is assigned only for the
@@ -310,7 +310,7 @@ namespace DRAVONOR
             // If the last import was made under another Windows user account, this falls back to
             // My Pictures rather than opening that user's save folder.
             if ( saveHistories.GetList().Count == 0 || 
-                saveHistories.GetList()[0].GetUserNameA() != System.Environment.UserName )
+                saveHistories.GetList()[0].GetUserName() != System.Environment.UserName )
             {
                 // 履歴ない場合はユーザのマイピクチャ
                 saveFolder = System.Environment.GetFolderPath(

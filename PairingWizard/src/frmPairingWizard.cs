@@ -65,7 +65,7 @@ namespace DRAVONOR
 
         private string PROGRAM_DATA_ROOT;
 
-        private bool m_bPairngDenied = false;
+        private bool m_bPairingDenied = false;
         private bool m_bMacAddressNull = false;
 
         public string ThisHostName
@@ -142,15 +142,15 @@ namespace DRAVONOR
                 }
 
                 delgIsRegisteredCamera isregfunc = new delgIsRegisteredCamera(IsRegisteredCamera);
-                CCameraPairInfo registedCamera = (CCameraPairInfo)Invoke(isregfunc, m_DSCCallback.m_CameraRegistInfo);
+                CCameraPairInfo registeredCamera = (CCameraPairInfo)Invoke(isregfunc, m_DSCCallback.m_CameraRegistInfo);
 
                 StepMode nextstep;
                 // A camera already in the table reuses its stored folder. A new camera starts with
                 // the user's Pictures folder.
-                if (registedCamera != null)
+                if (registeredCamera != null)
                 {
                     nextstep = StepMode.Step3_1;
-                    Invoke((MethodInvoker)delegate { SaveFolder = registedCamera.GetSaveFolder(); });
+                    Invoke((MethodInvoker)delegate { SaveFolder = registeredCamera.GetSaveFolder(); });
                 }
                 else
                 {
@@ -171,12 +171,12 @@ namespace DRAVONOR
                     return;
                 }
 
-                CCameraPairInfo registedCamera = IsRegisteredCamera(m_DSCCallback.m_CameraRegistInfo);
+                CCameraPairInfo registeredCamera = IsRegisteredCamera(m_DSCCallback.m_CameraRegistInfo);
                 StepMode nextstep;
-                if (registedCamera != null)
+                if (registeredCamera != null)
                 {
                     nextstep = StepMode.Step3_1;
-                    SaveFolder = registedCamera.GetSaveFolder();
+                    SaveFolder = registeredCamera.GetSaveFolder();
                 }
                 else
                 {
@@ -527,7 +527,7 @@ namespace DRAVONOR
                 // frame image are reset first, then set again by the ownership and limit checks.
                 if (step == StepMode.Step3_1 || step == StepMode.Step3_2)
                 {
-                    m_bPairngDenied = false;
+                    m_bPairingDenied = false;
 
                     // 既存のカメラ情報を取得して、現在のOSのユーザ名と違う
                     // 場合はOKボタンを無効とする
@@ -550,7 +550,7 @@ namespace DRAVONOR
 
                         CLogWriter.DebugPrint(lblWarnLinkOff.Text);
 
-                        m_bPairngDenied = true;
+                        m_bPairingDenied = true;
                     }
 
                     // データベース読み込み
@@ -573,7 +573,7 @@ namespace DRAVONOR
 
                         CLogWriter.DebugPrint(lblWarnMsg.Text);
 
-                        m_bPairngDenied = true;
+                        m_bPairingDenied = true;
                     }
                 }
             }
@@ -662,7 +662,7 @@ namespace DRAVONOR
             // Step3 sets this when the camera belongs to another user or the pairing limit is
             // reached. OK stays clickable, so the refusal happens here by cancelling instead of
             // acknowledging.
-            if (m_bPairngDenied == false)
+            if (m_bPairingDenied == false)
             {
                 // The folder is copied into the register info before ResRegisterAck, so the
                 // acknowledgement carries the chosen folder.

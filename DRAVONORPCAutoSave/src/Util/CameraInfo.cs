@@ -271,13 +271,13 @@ namespace DRAVONOR.PCAutoSave.Util
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        /// <param name="maxImtems">登録可能最大数</param>
+        /// <param name="maxItems">登録可能最大数</param>
         /// <param name="filePath">ファイル保存先(パス)</param>
         public
-        CCameraPairInfoList(uint maxImtems,string filePath)
+        CCameraPairInfoList(uint maxItems,string filePath)
         {
             m_DirPath = filePath;
-            m_MaxPairingItems = maxImtems;
+            m_MaxPairingItems = maxItems;
             // The trailing backslash keeps the folder usable as a prefix for pairing files.
             if (!m_DirPath.EndsWith("\\") == true)
             {
