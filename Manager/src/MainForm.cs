@@ -582,7 +582,7 @@ namespace DRAVONOR
 
 
             // 完了以外は通知しない
-            if ( lastRecord.GetResult() != 0 )
+            if ( lastRecord.GetResult() != (int)ImportResult.Finished )
             {
                 return;
             }
@@ -590,7 +590,7 @@ namespace DRAVONOR
 
             //完了(成功)時の通知メッセージ
             string fmt = "";
-            if ( lastRecord.GetResult() == 0 )
+            if ( lastRecord.GetResult() == (int)ImportResult.Finished )
             {
                 fmt = this.lblLastSaveMsg_Complete.Text;
             }
