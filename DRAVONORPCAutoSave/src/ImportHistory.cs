@@ -248,14 +248,14 @@ namespace DRAVONOR.PCAutoSave
         /// <summary>
         /// 各種アンマネージドリソースの解放処理
         /// </summary>
-        ///<param name="t">
+        ///<param name="disposing">
         /// true :明示的に解放する(マネージド&アンマネージド)
         /// false：デストラクタによる解放(アンマネージドのみ)
         /// </param>
         protected virtual
-        void Dispose(bool t)
+        void Dispose(bool disposing)
         {
-            if (t == true)
+            if (disposing == true)
             {
                 IMP();
             }
@@ -392,14 +392,14 @@ namespace DRAVONOR.PCAutoSave
         /// <summary>
         /// 各種アンマネージドリソースの解放処理
         /// </summary>
-        ///<param name="t">
+        ///<param name="disposing">
         /// true :明示的に解放する(マネージド&アンマネージド)
         /// false：デストラクタによる解放(アンマネージドのみ)
         /// </param>
         protected virtual
-        void Dispose(bool t)
+        void Dispose(bool disposing)
         {
-            if (t == true)
+            if (disposing == true)
             {
                 // The list is emptied, but the records in it are not disposed.
                 m_History.Clear();

@@ -228,12 +228,12 @@ namespace DRAVONOR.PCAutoSave.Util
         /// <summary>
         /// 各種アンマネージドリソースの解放処理
         /// </summary>
-        ///<param name="t">
+        ///<param name="disposing">
         /// true :明示的に解放する(マネージド&アンマネージド)
         /// false：デストラクタによる解放(アンマネージドのみ)
         /// </param>
         protected virtual
-        void Dispose(bool t)
+        void Dispose(bool disposing)
         {
         }
 
@@ -504,12 +504,12 @@ namespace DRAVONOR.PCAutoSave.Util
         /// <summary>
         /// 各種アンマネージドリソースの解放処理
         /// </summary>
-        ///<param name="t">
+        ///<param name="disposing">
         /// true :明示的に解放する(マネージド&アンマネージド)
         /// false：デストラクタによる解放(アンマネージドのみ)
         /// </param>
         protected virtual
-        void Dispose(bool t)
+        void Dispose(bool disposing)
         {
         }
 
